@@ -1,0 +1,7 @@
+[System.Serializable]
+public class LevelParameters {
+
+	// gems to pay for the level's doghouse
+	public int cost;
+	public int gems;
+}
