@@ -1,4 +1,5 @@
 using System;
+using Object = UnityEngine.Object;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -17,6 +18,7 @@ public class GameTest {
 	}
 
 	protected static void start (string scene) {
+		foreach (GameObject go in PlayerLoop.objects.ToArray()) Object.Destroy(go);
 		PlayerPrefs.DeleteAll();
 		PlayerLoop.quit = false;
 		Time.timeScale = 1;
