@@ -104,6 +104,7 @@ public class Scenes {
 		checkpoint.watchAdButton = button(panel, "watchAdButton", 50, -30);
 		checkpoint.watchAdGreyButton = child(panel, "watchAdGreyButton", 50, -30);
 		checkpoint.closeButton = button(panel, "closeButton", 90, 50);
+		checkpoint.watchAdGreyButton.SetActive(false);
 
 		Store store = ui.store = add<Store>(canvas, "store", 0, 0);
 		panel = store.gameObject;

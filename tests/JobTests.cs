@@ -65,7 +65,7 @@ public class JobTests : GameTest {
 		Program.tap("cog");
 		Program.tap("musicOnButton");
 		Program.wait(30);
-		Assert.Equal(0, PlayerPrefs.GetInt("music enabled"));
+		Assert.True(PlayerPrefs.HasKey("music enabled") && PlayerPrefs.GetInt("music enabled") == 0);
 		Assert.True(shown("musicOffButton") && !shown("musicOnButton"));
 		Assert.False(SoundManager.instance.musicSource.isPlaying);
 		Program.tap("musicOffButton");
@@ -239,8 +239,12 @@ public class JobTests : GameTest {
 	[Fact]
 	public void extraButtonsShowOnTheRestartOverlayAndFadeWithIt () {
 		playGame();
-		PlayerPrefs.SetInt("seen tutorial", 1);
 		Assert.False(shown("extraButtons"));
+		openLevelSelect();
+		Program.tap("goButton");
+		Program.wait(60);
+		Assert.False(shown("extraButtons"));
+		PlayerPrefs.SetInt("seen tutorial", 1);
 		openLevelSelect();
 		Program.tap("goButton");
 		Program.wait(60);
