@@ -47,6 +47,13 @@ public class GameTest {
 		Program.wait(30);
 	}
 
+	// the game restarts from the level select, on its overlay
+	protected static void restart () {
+		openLevelSelect();
+		Program.tap("goButton");
+		Program.wait(60);
+	}
+
 	protected static string logged () {
 		return log.ToString();
 	}

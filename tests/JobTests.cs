@@ -168,9 +168,7 @@ public class JobTests : GameTest {
 		Assert.Single(Regex.Matches(logged(), "Ads: shown"));
 
 		PlayerPrefs.SetString("AdsRemoved", "true");
-		openLevelSelect();
-		Program.tap("goButton");
-		Program.wait(60);
+		restart();
 		Assert.Single(Regex.Matches(logged(), "Ads: shown"));
 	}
 
@@ -240,14 +238,10 @@ public class JobTests : GameTest {
 	public void extraButtonsShowOnTheRestartOverlayAndFadeWithIt () {
 		playGame();
 		Assert.False(shown("extraButtons"));
-		openLevelSelect();
-		Program.tap("goButton");
-		Program.wait(60);
+		restart();
 		Assert.False(shown("extraButtons"));
 		PlayerPrefs.SetInt("seen tutorial", 1);
-		openLevelSelect();
-		Program.tap("goButton");
-		Program.wait(60);
+		restart();
 		Assert.True(shown("extraButtons"));
 		Program.touch("level2");
 		Program.tap("shareButton");
@@ -265,9 +259,8 @@ public class JobTests : GameTest {
 		Assert.False(shown("transition"));
 
 		PlayerPrefs.SetInt("seen tutorial", 1);
-		openLevelSelect();
-		Program.tap("goButton");
-		Program.wait(140);
+		restart();
+		Program.wait(80);
 		Assert.False(shown("tutorial"));
 		Assert.True(shown("transition"));
 		GameController.instance.ui.tutorialKeys.gameObject.SetActive(true);
