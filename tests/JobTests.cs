@@ -159,6 +159,7 @@ public class JobTests : GameTest {
 		Program.tap("rightButton");
 		Program.tap("rightButton");
 		Assert.Equal(3, levelSelect.levelNumber.getValue());
+		Assert.Equal(9, levelSelect.number2.getValue());
 
 		Program.tap("goButton");
 		Program.wait(60);

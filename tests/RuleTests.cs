@@ -42,6 +42,8 @@ public class RuleTests : GameTest {
 		text.setStringValue("1.5 X£?");
 		Assert.Equal(38, text.getTotalSize());
 		Assert.Equal(new string[] {"character1 -16", "character36 -9", "character5 -6", "character33 8", "character38 15"}, digits(text));
+		text.setVisible(false);
+		Assert.DoesNotContain(PlayerLoop.objects, go => go.transform.parent == text.transform && go.activeSelf);
 	}
 
 	// each digit's sprite and place, in the order they were made

@@ -179,7 +179,7 @@ public class LevelSelect : MonoBehaviour {
 			}
 			i++;
 			if(i > GameController.instance.checkpoints.Length - 1){
-				return i-1;
+				return found > cp ? i-1 : i;
 			}
 		}
 		return i-1;

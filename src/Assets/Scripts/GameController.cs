@@ -52,6 +52,7 @@ public class GameController : MonoBehaviour {
 		currentLevelIndex = lastCheckPointLevel;
 
 		currentHeight = GlobalSettings.cameraZoomNormalSize * 2;
+		// Store widens the dark background by screenRatio itself
 		currentWidth = currentHeight;
 	}
 

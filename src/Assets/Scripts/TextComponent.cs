@@ -248,6 +248,7 @@ public class TextComponent : MonoBehaviour
     {
         for (int i = 0; i < digits.Count; i++)
         {
+            if (digits[i] == null) continue;
             digits[i].gameObject.SetActive(v);
         }
     }
