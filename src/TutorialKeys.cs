@@ -31,7 +31,7 @@ public class TutorialKeys : MonoBehaviour {
 		// yeet ourself when we're all done
 		if (closeTimer > 0) {
 
-			float op = 1-(((float) closeTimer)/10.0f);
+			float op = 1-(closeTimer/10.0f);
 
 			if (op <= 0) {
 				gameObject.SetActive(false);

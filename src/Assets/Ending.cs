@@ -46,7 +46,7 @@ public class Ending : MonoBehaviour {
 			secondPartSprites[i-1] = Resources.Load("ending2/ending2" + extra + i, typeof(Sprite)) as Sprite;
 		}
 		
-		percentGems = ((float)GameController.totalGemsCollected / (float)586) * 100f;
+		percentGems = ((float)GameController.totalGemsCollected / 586f) * 100f;
 		if(percentGems > 100){
 			percentGems = 100;
 		}
@@ -80,7 +80,7 @@ public class Ending : MonoBehaviour {
 			if(runningTimer > 0){
 				SpriteRenderer ren = renderer as SpriteRenderer;
 				
-				int texId = (int)(runningTimer/2);
+				int texId = runningTimer/2;
 				if(texId >= nImages1-1){
 					texId = nImages1-1;
 				}
@@ -116,7 +116,7 @@ public class Ending : MonoBehaviour {
 			if(runningTimer > 0){
 				SpriteRenderer ren = renderer as SpriteRenderer;
 				
-				int texId = (int)(runningTimer/2);
+				int texId = runningTimer/2;
 				if(texId >= nImages2-1){
 					texId = nImages2-1;
 				}

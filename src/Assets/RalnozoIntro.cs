@@ -48,7 +48,7 @@ public class RalnozoIntro : MonoBehaviour {
 		
 		SpriteRenderer ren = renderer as SpriteRenderer;
 		
-		int index = (int)(timer/2);
+		int index = timer/2;
 		if(index == 62){
 			SoundManager.instance.playSound(SoundManager.instance.dogStretchAudioClip, 0.1f, false);
 		}
