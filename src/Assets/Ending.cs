@@ -7,8 +7,8 @@ public class Ending : MonoBehaviour {
 	public GameObject percentageContainer;
 	public TextComponent percent;
 	
-	private Sprite[] firstPartSprites = new Sprite[94];
-	private Sprite[] secondPartSprites = new Sprite[59];
+	private Sprite[] firstPartSprites = new Sprite[nImages1];
+	private Sprite[] secondPartSprites = new Sprite[nImages2];
 	
 	private const int nImages1 = 94;
 	private const int nImages2 = 59;

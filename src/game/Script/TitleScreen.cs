@@ -24,7 +24,7 @@ public class TitleScreen : MonoBehaviour
         {
             titleUIScale /= GlobalSettings.ratioCoef;
         }
-        Camera.main.orthographicSize = 106;
+        Camera.main.orthographicSize = GlobalSettings.cameraZoomNormalSize;
         updateCogAndDarkBackground();
         SpriteRenderer spriteTransition2 = darkenBackground.renderer as SpriteRenderer;
         spriteTransition2.color = new Color(0f, 0f, 0f, 0.75f);
@@ -54,16 +54,16 @@ public class TitleScreen : MonoBehaviour
     }
     private void updateCogAndDarkBackground()
     {
-        cog.transform.localPosition = new Vector3(106f*GlobalSettings.screenRatio - 16f, 90f, cog.transform.localPosition.z);
-        googlePlusButton.transform.localPosition = new Vector3(-106f * GlobalSettings.screenRatio + 20, 91f, cog.transform.localPosition.z);
+        cog.transform.localPosition = new Vector3(GlobalSettings.cameraZoomNormalSize*GlobalSettings.screenRatio - 16f, 90f, cog.transform.localPosition.z);
+        googlePlusButton.transform.localPosition = new Vector3(-GlobalSettings.cameraZoomNormalSize * GlobalSettings.screenRatio + 20, 91f, cog.transform.localPosition.z);
         Vector3 theScale = darkenBackground.transform.localScale;
         theScale.y = 4.24f;
-        theScale.x =  106f * GlobalSettings.screenRatio *2f / 50f;
+        theScale.x =  GlobalSettings.cameraZoomNormalSize * GlobalSettings.screenRatio *2f / 50f;
         darkenBackground.transform.localScale = theScale;
 
         BoxCollider2D box = playButton.GetComponent<BoxCollider2D>();
 
-        float diff = (400f - 106f * GlobalSettings.screenRatio * 2f) / 2f;
+        float diff = (400f - GlobalSettings.cameraZoomNormalSize * GlobalSettings.screenRatio * 2f) / 2f;
 
         box.center = new Vector3(-diff - 30, -14f, 0f);
     }
