@@ -160,20 +160,20 @@ public class Tutorial : MonoBehaviour {
 
 		// rotate line
 		if (dir == DIRECTION.UP) {
-			Quaternion iTween = Quaternion.Euler(new Vector3 (0, 0, 0));
-			line.transform.rotation = iTween;
+			Quaternion rotation = Quaternion.Euler(new Vector3 (0, 0, 0));
+			line.transform.rotation = rotation;
 		}
 		if (dir == DIRECTION.RIGHT) {
-			Quaternion iTween = Quaternion.Euler(new Vector3 (0, 0, -90));
-			line.transform.rotation = iTween;
+			Quaternion rotation = Quaternion.Euler(new Vector3 (0, 0, -90));
+			line.transform.rotation = rotation;
 		}
 		if (dir == DIRECTION.DOWN) {
-			Quaternion iTween = Quaternion.Euler(new Vector3 (0, 0, 180));
-			line.transform.rotation = iTween;
+			Quaternion rotation = Quaternion.Euler(new Vector3 (0, 0, 180));
+			line.transform.rotation = rotation;
 		}
 		if (dir == DIRECTION.LEFT) {
-			Quaternion iTween = Quaternion.Euler(new Vector3 (0, 0, 90));
-			line.transform.rotation = iTween;
+			Quaternion rotation = Quaternion.Euler(new Vector3 (0, 0, 90));
+			line.transform.rotation = rotation;
 		}
 	}
 

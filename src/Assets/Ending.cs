@@ -26,24 +26,24 @@ public class Ending : MonoBehaviour {
 		firstPart = true;
 		startTimer = 1;
 		
-		string extra;
+		string padding;
 		
 		for(int i=1;i<=nImages1;i++){
-			extra = "00";
+			padding = "00";
 			if(i < 10){
-				extra = "000";
+				padding = "000";
 			}else if(i >= 100){
-				extra = "0";
+				padding = "0";
 			}
-			firstPartSprites[i-1] = Resources.Load("ending/ending" + extra + i, typeof(Sprite)) as Sprite;
+			firstPartSprites[i-1] = Resources.Load("ending/ending" + padding + i, typeof(Sprite)) as Sprite;
 		}
 		
 		for(int i=1;i<=nImages2;i++){
-			extra = "00";
+			padding = "00";
 			if(i < 10){
-				extra = "000";
+				padding = "000";
 			}
-			secondPartSprites[i-1] = Resources.Load("ending2/ending2" + extra + i, typeof(Sprite)) as Sprite;
+			secondPartSprites[i-1] = Resources.Load("ending2/ending2" + padding + i, typeof(Sprite)) as Sprite;
 		}
 		
 		percentGems = ((float)GameController.totalGemsCollected / 586f) * 100f;

@@ -11,14 +11,14 @@ public class RalnozoIntro : MonoBehaviour {
 	void Start (){
 		Application.targetFrameRate = 60;
 		
-		string sprIndex;
+		string padding;
 		
 		for(int i=0;i<115;i++){
-			sprIndex = "";
+			padding = "";
 			if(i < 10){
-				sprIndex = "0";
+				padding = "0";
 			}
-			sprites[i] = Resources.Load("ralnozo_intro/ralnozo_intro_" + sprIndex + i, typeof(Sprite)) as Sprite;
+			sprites[i] = Resources.Load("ralnozo_intro/ralnozo_intro_" + padding + i, typeof(Sprite)) as Sprite;
 		}
 		
 		//~~ GAMECENTER ~~

@@ -68,8 +68,8 @@ public class SimpleButton : MonoBehaviour
         return ret;
     }
 	
-	public void setClickable(bool a)
+	public void setClickable(bool clickable)
     {
-        clickable = a;
+        this.clickable = clickable;
     }
 }

@@ -32,12 +32,12 @@ public class Store : MonoBehaviour
 
         transform.localPosition = new Vector3(0f, 16f, 0f);
 
-        Vector3 dogScale = GameController.instance.ui.darkBackground.transform.localScale;
-        dogScale.y = GameController.currentHeight / 50f;
-        dogScale.x = GameController.currentWidth * GlobalSettings.screenRatio / 50f;
-        GameController.instance.ui.darkBackground.transform.localScale = dogScale;
-        SpriteRenderer spriteDog = GameController.instance.ui.darkBackground.renderer as SpriteRenderer;
-        spriteDog.color = new Color(0f, 0f, 0f, 0.65f);
+        Vector3 backgroundScale = GameController.instance.ui.darkBackground.transform.localScale;
+        backgroundScale.y = GameController.currentHeight / 50f;
+        backgroundScale.x = GameController.currentWidth * GlobalSettings.screenRatio / 50f;
+        GameController.instance.ui.darkBackground.transform.localScale = backgroundScale;
+        SpriteRenderer backgroundSprite = GameController.instance.ui.darkBackground.renderer as SpriteRenderer;
+        backgroundSprite.color = new Color(0f, 0f, 0f, 0.65f);
         GameController.instance.ui.darkBackground.SetActive(false);
         gameObject.SetActive(false);
 

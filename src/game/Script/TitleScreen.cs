@@ -26,22 +26,22 @@ public class TitleScreen : MonoBehaviour
         }
         Camera.main.orthographicSize = GlobalSettings.cameraZoomNormalSize;
         updateCogAndDarkBackground();
-        SpriteRenderer spriteTransition2 = darkenBackground.renderer as SpriteRenderer;
-        spriteTransition2.color = new Color(0f, 0f, 0f, 0.75f);
+        SpriteRenderer backgroundSprite = darkenBackground.renderer as SpriteRenderer;
+        backgroundSprite.color = new Color(0f, 0f, 0f, 0.75f);
         darkenBackground.SetActive(false);
         settings.gameObject.SetActive(false);
-        string path = string.Empty;
+        string padding = string.Empty;
         for (int i = 0; i < nImages; i++)
         {
             if (i < 10)
             {
-                path = "0";
+                padding = "0";
             }
             else
             {
-                path = string.Empty;
+                padding = string.Empty;
             }
-            sprites[i] = Resources.Load("title_screen_new/intro_frames_" + path + i.ToString(), typeof(Sprite)) as Sprite;
+            sprites[i] = Resources.Load("title_screen_new/intro_frames_" + padding + i.ToString(), typeof(Sprite)) as Sprite;
         }
 
         SoundManager.instance.playMusic(SoundManager.instance.musicTitleAudioClip,0.95f);
